@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Returns fixed answers: major version 4, never Pro, batching always on.
+/// </summary>
+public class pbVersionBridge
+{
+	public static int GetMajorVersion()
+	{
+		return 4;
+	}
+
+	public static bool IsPro()
+	{
+		bool isPro = false;
+		return isPro;
+	}
+
+	public static bool StaticBatchingEnabled(GameObject go)
+	{
+		return true;
+	}
+
+	public static void SetActive(GameObject go, bool isActive)
+	{
+		go.SetActive(isActive);
+	}
+}
