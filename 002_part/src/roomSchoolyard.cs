@@ -50,8 +50,8 @@ public class roomSchoolyard : MonoBehaviour {
     public virtual void OnTriggerStay(Collider other) {        
         if(other.name == "triggerElena") {
             // OnTriggerStay runs on every physics step while inside the trigger, so the button and
-            // Normal-state check keeps it from starting a dialogue on each step.
-            if(gameEngine.GameButton("Interact") && gameEngine.GameState == State.Normal) {
+            // playable-state (0) check keeps it from starting a dialogue on each step.
+            if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 	    		// Trigger different dialogues based on day
 	    		int d = gameEngine.GetGlobalVariable("gameDay");
 	    		// On any other day, pressing Interact here starts nothing.
@@ -63,7 +63,7 @@ public class roomSchoolyard : MonoBehaviour {
        	}
        	
        	else if(other.name == "triggerSchoolDoor") {
-            if(gameEngine.GameButton("Interact") && gameEngine.GameState == State.Normal) {
+            if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 		        // This trigger is destroyed in Start on day 1, so the school door only works from
 		        // day 2 on.
 		        gameEngine.LoadLevel("roomSchoolFoyer", new Vector3(-1, -1.8f, 3.8f));

@@ -58,7 +58,7 @@ public class roomStaffRoom : MonoBehaviour {
     public virtual void OnTriggerStay(Collider other) {        
         if(other.name == "triggerMrsMartin") {
             // Days 1 and 5 have no dialogue branch, so Interact does nothing then.
-            if(gameEngine.GameButton("Interact") && gameEngine.GameState == State.Normal) {
+            if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 	    		// Trigger different dialogues based on day
 	    		int d = gameEngine.GetGlobalVariable("gameDay");
 	    		if( d == 2 ) gameEngine.EnterDialog(16); // Chatter

@@ -43,7 +43,7 @@ public class roomTownCentre : MonoBehaviour {
     /// </summary>
     public virtual void OnTriggerStay(Collider other) {        
         if(other.name == "triggerHobo") {
-            if(gameEngine.GameButton("Interact") && gameEngine.GameState == State.Normal) {
+            if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 	    		// Trigger different dialogues based on day
 	    		int d = gameEngine.GetGlobalVariable("gameDay");
 	    		// Days 1 and 2 have no branch. From day 5 on, Start has already destroyed this

@@ -287,7 +287,7 @@ public class FloatingGirl : MonoBehaviour
 		
 		if (position == Mathf.Clamp(position, 26.0f, 26.25f))
 		{
-			updateVal = 23.05f;
+			updateVal = 23.95f;
 		}
 		
 		return updateVal;

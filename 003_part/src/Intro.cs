@@ -140,7 +140,7 @@ public class Intro : MonoBehaviour
 		Destroy(GameObject.Find("textMusic"));
 		Destroy(GameObject.Find("textPersonC"));
 		
-		iTween.MoveBy(GameObject.Find("textPesronD"), new Vector3(0.1f, 0, 0), 15);
+		iTween.MoveBy(GameObject.Find("textPersonD"), new Vector3(0.1f, 0, 0), 15);
 		iTween.MoveBy(GameObject.Find("textVoices"), new Vector3(0.2f, 0, 0), 15);
 	}
 	

@@ -163,14 +163,14 @@ public class KioskLogic : MonoBehaviour {
 
     void TriggerMenu(int currentItem) {
         optionTimeout = 0.5f;
-        // This switches on the field menuItem, not the currentItem parameter; item 1 starts a new
-        // game and item 0 continues.
+        // This switches on the field menuItem, not the currentItem parameter; item 0 starts a new
+        // game and item 1 continues.
         switch (menuItem) {
-            case 1:
+            case 0:
                 PlayerPrefs.SetInt("NewGame", 1);
                 Application.LoadLevel("Intro");
                 break;
-            case 0:
+            case 1:
                 // Continue does nothing when JournalSave.sav is absent from the working directory.
                 if (System.IO.File.Exists("JournalSave.sav")) {
                     PlayerPrefs.SetInt("NewGame", 0);

@@ -1,0 +1,231 @@
+// Stand-in for the Unity engine: time, keyboard and mouse input, the application and its levels,
+// the screen, saved preferences, resources read from the Resources/ folder, logging and the plain
+// box physics (trigger overlap and pointer picking).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
+    }
+
+    public enum KeyCode
+    {
+        None, Backspace, Tab, Return, Escape, Space, Delete, Insert, Home, End, PageUp, PageDown,
+        UpArrow, DownArrow, RightArrow, LeftArrow,
+        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt,
+        Mouse0, Mouse1, Mouse2,
+        JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
+        JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11,
+        JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15, JoystickButton16, JoystickButton17,
+        JoystickButton18, JoystickButton19
+    }
+
+    public static class Input
+    {
+        internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> up = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> pendingDown = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> pendingUp = new HashSet<KeyCode>();
+        internal static bool reset;
+
+        // Called at the start of each frame: keys pressed or released since the last frame go down or up now.
+        internal static void NextFrame()
+        {
+            down = pendingDown;
+            up = pendingUp;
+            pendingDown = new HashSet<KeyCode>();
+            pendingUp = new HashSet<KeyCode>();
+            reset = false;
+        }
+
+        public static Vector3 mousePosition { get; internal set; }
+        public static bool GetKey(KeyCode key) { return !reset && held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return !reset && down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return !reset && up.Contains(key); }
+        public static bool anyKeyDown { get { return !reset && down.Count > 0; } }
+        public static bool anyKey { get { return !reset && held.Count > 0; } }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+        public static bool GetButton(string buttonName) { return GetKey(Button(buttonName)); }
+        public static bool GetButtonDown(string buttonName) { return GetKeyDown(Button(buttonName)); }
+        public static bool GetButtonUp(string buttonName) { return GetKeyUp(Button(buttonName)); }
+        public static void ResetInputAxes() { reset = true; }
+
+        private static KeyCode Button(string buttonName)
+        {
+            switch (buttonName)
+            {
+                case "Jump": return KeyCode.Space;
+                case "Fire1": return KeyCode.Mouse0;
+                default: throw new ArgumentException("Input Button " + buttonName + " is not setup.");
+            }
+        }
+    }
+
+    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, LinuxPlayer }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static string loadedLevelName { get { return Scene.loadedLevel; } }
+        public static void LoadLevel(string name) { Scene.pendingLevel = name; }
+        public static void Quit() { Host.quit = true; }
+
+        // Nothing is drawn, so the screenshot is a blank one-pixel image.
+        public static void CaptureScreenshot(string filename)
+        {
+            File.WriteAllBytes(filename, Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg=="));
+        }
+    }
+
+    public struct Resolution
+    {
+        public int width, height, refreshRate;
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1280;
+        public static int height { get; private set; } = 720;
+        public static bool fullScreen { get; set; }
+        public static bool showCursor { get; set; } = true;
+
+        public static Resolution[] resolutions
+        {
+            get
+            {
+                return new[] { new[] { 800, 600 }, new[] { 1024, 768 }, new[] { 1280, 720 }, new[] { 1920, 1080 } }
+                    .Select(r => new Resolution { width = r[0], height = r[1], refreshRate = 60 }).ToArray();
+            }
+        }
+
+        public static void SetResolution(int w, int h, bool full)
+        {
+            width = w;
+            height = h;
+            fullScreen = full;
+        }
+    }
+
+    // Preferences are kept in a file in the working directory, so they survive a restart.
+    public static class PlayerPrefs
+    {
+        private const string file = "PlayerPrefs.txt";
+
+        private static Dictionary<string, string> Read()
+        {
+            return File.Exists(file) ? File.ReadAllLines(file).Where(l => l.Contains('='))
+                .ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1)) : new Dictionary<string, string>();
+        }
+
+        private static void Write(Dictionary<string, string> prefs) { File.WriteAllLines(file, prefs.Select(p => p.Key + "=" + p.Value)); }
+
+        public static int GetInt(string key) { return GetInt(key, 0); }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            string v;
+            return Read().TryGetValue(key, out v) ? int.Parse(v) : defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            Dictionary<string, string> prefs = Read();
+            prefs[key] = value.ToString();
+            Write(prefs);
+        }
+
+        public static bool HasKey(string key) { return Read().ContainsKey(key); }
+
+        public static void DeleteKey(string key)
+        {
+            Dictionary<string, string> prefs = Read();
+            prefs.Remove(key);
+            Write(prefs);
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    // Loads from the Resources/ folder beside the program: text and XML as TextAsset, PNG as
+    // Texture2D, WAV as a blank one-second AudioClip, a prefab as a blank prefab named after its
+    // file; anything missing is null.
+    public static class Resources
+    {
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static Object Load(string path, Type type)
+        {
+            if (path == null) return null;
+            string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+            string dir = Path.Combine(folder, Path.GetDirectoryName(path));
+            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+            if (file == null) return null;
+            string name = Path.GetFileNameWithoutExtension(file);
+            switch (Path.GetExtension(file))
+            {
+                case ".xml":
+                case ".txt": return new TextAsset { name = name, text = File.ReadAllText(file) };
+                case ".png": return new Texture2D(1, 1) { name = name };
+                case ".wav": return Host.Clip(name, 1f);
+                case ".prefab": return Host.Prefab(new GameObject(name));
+                default: return null;
+            }
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+    }
+
+    // An axis-aligned box around its transform's position.
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Vector3 size = Vector3.one;
+        public Bounds bounds { get { return new Bounds(transform.position, size); } }
+    }
+
+    public class BoxCollider : Collider { }
+
+    public class CharacterController : Collider { }
+
+    public static class Physics
+    {
+        // There is no geometry to pick: the ray hits the collider that the host says is under the pointer.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            Collider c = Host.pointed;
+            if (c == null || !c.enabled || !c.gameObject.activeInHierarchy || ((1 << c.gameObject.layer) & layerMask) == 0) return false;
+            hitInfo.collider = c;
+            hitInfo.point = c.transform.position;
+            hitInfo.distance = Vector3.Distance(ray.origin, c.transform.position);
+            return true;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class HideInInspector : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class ExecuteInEditMode : Attribute { }
+}
