@@ -61,7 +61,7 @@ public static partial class Scenes
         logic.fallText = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            logic.fallText[i] = Build.Text("FallText" + i, null, "Play Me Right Now".Split(' ')[i]).gameObject;
+            logic.fallText[i] = Build.Text("FallText" + i).gameObject;
             logic.fallText[i].transform.position = new Vector3(x - 3 + 2 * i, -11, 0);
         }
         // The comedy ending's credits roll up through the last view (y -20) as the song ends.
@@ -91,7 +91,7 @@ public static partial class Scenes
     // The shooter sample: a boss flying at the Player along z, rockets, their explosion and the restart button.
     private static void Shooter(bool js)
     {
-        GameObject player = Art("Player", 0, 0);
+        GameObject player = Build.Sprite("Player");
         player.transform.position = new Vector3(0, 0, 60);
         player.tag = "Player";
         Build.Box(player);

@@ -16,6 +16,15 @@ namespace UnityEngine
 
         public static bool QuitRequested { get { return quit; } }
 
+        // Exceptions thrown by scripts, logged as the engine logs them.
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        internal static void Fail(Exception e)
+        {
+            Errors.Add(e);
+            Debug.LogError(e);
+        }
+
         public static void Register(string scene, Action build) { scenes[scene] = build; }
 
         // Builds the named scene now, in place of the current one.
@@ -38,6 +47,7 @@ namespace UnityEngine
             Input.NextFrame();
             pointed = null;
             quit = false;
+            Errors.Clear();
         }
 
         public static void Step()

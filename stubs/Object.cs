@@ -274,8 +274,13 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(GetType(), methodName);
             if (m == null) return false;
-            object result = Invoke(methodName, value, true);
-            if (result is IEnumerator) StartCoroutine((IEnumerator)result);
+            // As in the engine, an exception in a script is logged and the frame goes on.
+            try
+            {
+                object result = Invoke(methodName, value, true);
+                if (result is IEnumerator) StartCoroutine((IEnumerator)result);
+            }
+            catch (Exception e) { Host.Fail(e); }
             return true;
         }
 

@@ -58,7 +58,8 @@ namespace UnityEngine
                 foreach (Coroutine co in mb.coroutines.ToArray())
                 {
                     if (!mb.enabled || mb.destroyed || !mb.gameObject.activeInHierarchy) break;
-                    co.Advance();
+                    try { co.Advance(); }
+                    catch (Exception e) { co.done = true; Host.Fail(e); }
                 }
                 mb.coroutines.RemoveAll(co => co.done);
             }
