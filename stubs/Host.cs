@@ -34,7 +34,7 @@ namespace UnityEngine
             Scene.Load(scene);
         }
 
-        // Clears everything: no scene, time zero, no keys held, nothing pointed at.
+        // Clears everything: no scene, time zero, no keys held, nothing pointed at, the screen and volume as at launch.
         public static void Reset()
         {
             foreach (GameObject go in Scene.objects.ToArray()) Scene.DestroyNow(go);
@@ -48,6 +48,8 @@ namespace UnityEngine
             pointed = null;
             quit = false;
             Errors.Clear();
+            Screen.SetResolution(1280, 720, false);
+            AudioListener.volume = 1f;
         }
 
         public static void Step()

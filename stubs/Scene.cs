@@ -95,14 +95,14 @@ namespace UnityEngine
             if (go == null)
             {
                 Component c = (Component)obj;
-                if (c.gameObject.activeInHierarchy && c is MonoBehaviour && ((MonoBehaviour)c).awoken) ((MonoBehaviour)c).Call("OnDestroy", null);
+                if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) ((MonoBehaviour)c).Call("OnDestroy", null);
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
                 return;
             }
             foreach (Transform child in go.transform.Cast<Transform>().ToArray()) DestroyNow(child.gameObject);
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-                if (mb.awoken && go.activeInHierarchy) mb.Call("OnDestroy", null);
+                if (mb.awoken) mb.Call("OnDestroy", null);
             go.transform.SetParent(null);
             foreach (Component c in go.components) c.destroyed = true;
             go.destroyed = true;
