@@ -56,13 +56,11 @@ public class iTween : MonoBehaviour
     /// <summary>Removes every tween of the object.</summary>
     public static void Stop(GameObject target)
     {
-        if (target == null) return;
         foreach (iTween tween in target.GetComponents<iTween>()) tween.Finish();
     }
 
     private static void Launch(GameObject target, Hashtable callerArgs, Kind kind, bool relative)
     {
-        if (target == null || callerArgs == null) return;
         Hashtable args = new Hashtable();
         foreach (DictionaryEntry e in callerArgs) args[e.Key.ToString().ToLowerInvariant()] = e.Value;
 

@@ -275,4 +275,35 @@ public class PlayTests : GameTest
         Assert.True(Shown("extraPostIt"));
         Assert.Empty(Host.Errors);
     }
+
+    // A character talks only while the player is free: holding Action during the talk does not restart its line.
+    [Fact]
+    public void CharacterTalksOnlyWhilePlayable()
+    {
+        Load("Room");
+        GameLogic logic = Find<GameLogic>("Player");
+        logic.PlayDay(2);
+        logic.LoadLevel("roomStaffRoom", new Vector3(-1, -1.8f, 4.3f));
+        Play("wait 0.5", "touch triggerMrsMartin", "press Space", "wait 0.8");
+        Assert.Equal(1, logic.GameState);
+        Assert.Equal(16, Find<CMEngine>("DialogSystem").currentConversationID);
+        Assert.InRange(Find<AudioSource>("DialogSystem").time, 0.1f, 1f);
+        Assert.Empty(Host.Errors);
+    }
+
+    // Intro: the sixth cut slides textPersonD and textVoices, the seventh removes both.
+    [Fact]
+    public void IntroSixthCutSlidesTheVoicesCreditAndSeventhRemovesIt()
+    {
+        Load("Intro");
+        Play("wait 36.9");
+        float personD = GameObject.Find("textPersonD").transform.position.x;
+        float voices = GameObject.Find("textVoices").transform.position.x;
+        Play("wait 3");
+        Assert.True(GameObject.Find("textPersonD").transform.position.x > personD);
+        Assert.True(GameObject.Find("textVoices").transform.position.x > voices);
+        Play("wait 4");
+        Assert.Null(GameObject.Find("textPersonD"));
+        Assert.Null(GameObject.Find("textVoices"));
+    }
 }
