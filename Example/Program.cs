@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -50,25 +51,46 @@ public static class Program
 
     private static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
 
+    // Triggers the host made for touch, and where the player stood before touching a scene trigger.
+    private static readonly HashSet<GameObject> made = new HashSet<GameObject>();
+    private static readonly Dictionary<string, Vector3> touchedFrom = new Dictionary<string, Vector3>();
+
     // The player stands in trigger NAME: a scene trigger of that name, or else one made at the player.
     private static void Touch(string name)
     {
         GameObject player = GameObject.Find("Player");
         GameObject trigger = GameObject.Find(name);
-        if (trigger != null && trigger.GetComponent<Collider>() != null && player != null)
+        if (trigger != null && trigger.GetComponent<Collider>() != null && !made.Contains(trigger) && player != null)
         {
+            touchedFrom[name] = player.transform.position;
             player.transform.position = trigger.transform.position;
             return;
         }
-        trigger = Build.Obj(name);
-        Build.Box(trigger, true, 0.5f, 0.5f, 0.5f);
+        if (trigger == null)
+        {
+            trigger = Build.Obj(name);
+            Build.Box(trigger, true, 0.5f, 0.5f, 0.5f);
+            made.Add(trigger);
+        }
         if (player != null) trigger.transform.position = player.transform.position;
     }
 
+    // The player steps out of trigger NAME: back to where it stood, or a made trigger goes away.
     private static void Leave(string name)
     {
         GameObject trigger = GameObject.Find(name);
-        if (trigger != null) trigger.transform.position = new Vector3(0, -1000, 0);
+        Vector3 from;
+        if (touchedFrom.TryGetValue(name, out from) && GameObject.Find("Player") != null)
+        {
+            touchedFrom.Remove(name);
+            GameObject.Find("Player").transform.position = from;
+        }
+        else if (trigger != null && made.Remove(trigger))
+        {
+            trigger.transform.position = new Vector3(0, -1000, 0);
+            Host.Step();
+            Object.Destroy(trigger);
+        }
     }
 
     // The screen: the scene, every visible text and texture, every shown renderer, every playing sound.
