@@ -53,13 +53,6 @@ public static class Build
         return t;
     }
 
-    public static AudioSource Sound(string name, GameObject parent = null, float length = 2f)
-    {
-        AudioSource a = Obj(name, parent).AddComponent<AudioSource>();
-        a.clip = Clip(name, length);
-        return a;
-    }
-
     public static AudioSource Sound(GameObject go, float length = 2f)
     {
         AudioSource a = go.AddComponent<AudioSource>();

@@ -47,7 +47,7 @@ public static partial class Scenes
         ComedyLogic logic = cam.gameObject.AddComponent<ComedyLogic>();
         logic.subtitleObject = Build.Text("Subtitle", cam.gameObject);
         logic.subtitleObject.transform.localPosition = new Vector3(0, -3, 5);
-        logic.song = Build.Sound("Song", null, 200f);
+        logic.song = Build.Sound(Build.Obj("Song"), 200f);
         logic.song.Play();
         logic.indieDude = Art("IndieDude", 0, 0);
         logic.skeletonAnimation = logic.indieDude.AddComponent<SkeletonAnimation>();

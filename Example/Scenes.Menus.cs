@@ -78,7 +78,7 @@ public static partial class Scenes
 
     private static void IntroSounds()
     {
-        for (int i = 1; i <= 3; i++) Build.Sound("sndIntro" + i, null, 3f);
+        for (int i = 1; i <= 3; i++) Build.Sound(Build.Obj("sndIntro" + i), 3f);
     }
 
     // The options overlay: a camera with Options and its sound, a rig that slides in holding the

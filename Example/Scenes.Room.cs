@@ -93,13 +93,13 @@ public static partial class Scenes
         logic.debugText.enabled = false;
 
         // Sound: music tracks, footstep sets, rain.
-        AudioSource bgm = Build.Sound("sndBGM", null, 60f);
+        AudioSource bgm = Build.Sound(Build.Obj("sndBGM"), 60f);
         bgm.loop = true;
         bgm.gameObject.AddComponent<MusicPlayer>().musicTracks = Clips("music", 6, 60f);
-        AudioSource steps = Build.Sound("sndFootsteps", null, 0.5f);
+        AudioSource steps = Build.Sound(Build.Obj("sndFootsteps"), 0.5f);
         steps.loop = true;
         steps.gameObject.AddComponent<Footsteps>().stepSet = Clips("footsteps", 5, 0.5f);
-        Build.Sound("RainSound", null, 10f).loop = true;
+        Build.Sound(Build.Obj("RainSound"), 10f).loop = true;
 
         // A finished day's page and word streams.
         GameObject pages = Build.Obj("particlePageStream");

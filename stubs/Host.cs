@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameTime = 1f / 60f;
+        private const float FrameTime = 1f / 60f;
         internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static bool quit;
         internal static Collider pointed;

@@ -48,35 +48,21 @@ namespace UnityEngine
             Scene.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
-        public static void DestroyImmediate(Object obj) { if (obj != null) Scene.DestroyNow(obj); }
-
-        public static Object Instantiate(Object original)
-        {
-            GameObject go = original is Component ? ((Component)original).gameObject : (GameObject)original;
-            GameObject copy = Scene.Clone(go, null);
-            return original is Component ? (Object)copy.GetComponent(original.GetType()) : copy;
-        }
+        public static Object Instantiate(Object original) { return Scene.Clone((GameObject)original); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object copy = Instantiate(original);
-            Transform t = copy is Component ? ((Component)copy).transform : ((GameObject)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
+            GameObject copy = (GameObject)Instantiate(original);
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             return copy;
         }
-
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
             foreach (GameObject go in Scene.objects.ToArray())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
-                else found.AddRange(go.components.Where(c => type.IsInstanceOfType(c)).Cast<Object>());
-            }
+                if (go.activeInHierarchy) found.AddRange(go.components.Where(c => type.IsInstanceOfType(c)));
             return found.ToArray();
         }
     }
@@ -123,8 +109,6 @@ namespace UnityEngine
             selfActive = value;
             if (value && activeInHierarchy && !isPrefab) Scene.AwakeAll(this);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -232,7 +216,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
 
         internal virtual Component Clone() { return (Component)MemberwiseClone(); }
     }
@@ -255,12 +238,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Invoke(methodName, null, false)); }
-
-        public void StopAllCoroutines() { coroutines.Clear(); }
-
-        public static void print(object message) { Debug.Log(message); }
-
         internal override Component Clone()
         {
             MonoBehaviour copy = (MonoBehaviour)base.Clone();
@@ -274,28 +251,22 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(GetType(), methodName);
             if (m == null) return false;
-            // As in the engine, an exception in a script is logged and the frame goes on.
-            try
-            {
-                object result = Invoke(methodName, value, true);
-                if (result is IEnumerator) StartCoroutine((IEnumerator)result);
-            }
-            catch (Exception e) { Host.Fail(e); }
-            return true;
-        }
-
-        private object Invoke(string methodName, object value, bool withValue)
-        {
-            MethodInfo m = FindMethod(GetType(), methodName);
             ParameterInfo[] ps = m.GetParameters();
             object[] args = new object[ps.Length];
-            if (ps.Length == 1 && withValue)
+            if (ps.Length == 1)
             {
                 Type p = ps[0].ParameterType;
                 args[0] = value == null || p.IsInstanceOfType(value) || !(value is IConvertible) ? value : Convert.ChangeType(value, p);
             }
-            try { return m.Invoke(this, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            // As in the engine, an exception in a script is logged and the frame goes on.
+            try
+            {
+                object result = m.Invoke(this, args);
+                if (result is IEnumerator) StartCoroutine((IEnumerator)result);
+            }
+            catch (TargetInvocationException e) { Host.Fail(e.InnerException); }
+            catch (Exception e) { Host.Fail(e); }
+            return true;
         }
 
         private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();

@@ -52,13 +52,10 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public class TextMesh : Component
     {
         public string text = "";
         public Color color = Color.white;
-        public TextAnchor anchor;
     }
 
     public class GUIElement : Behaviour { }
@@ -68,7 +65,6 @@ namespace UnityEngine
         public string text = "";
         public Material material = new Material();
         public Color color { get { return material.color; } set { material.color = value; } }
-        public Vector2 pixelOffset;
     }
 
     public class GUITexture : GUIElement
@@ -83,7 +79,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Color backgroundColor = Color.black;
-        public RenderTexture targetTexture;
 
         // The enabled camera tagged MainCamera.
         public static Camera main
@@ -126,7 +121,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
         public float time;
         public bool isPlaying { get; private set; }

@@ -16,17 +16,9 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, Delete, Insert, Home, End, PageUp, PageDown,
-        UpArrow, DownArrow, RightArrow, LeftArrow,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        None, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt,
-        Mouse0, Mouse1, Mouse2,
-        JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
-        JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11,
-        JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15, JoystickButton16, JoystickButton17,
-        JoystickButton18, JoystickButton19
+        Mouse0
     }
 
     public static class Input
@@ -53,13 +45,9 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return !reset && down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return !reset && up.Contains(key); }
         public static bool anyKeyDown { get { return !reset && down.Count > 0; } }
-        public static bool anyKey { get { return !reset && held.Count > 0; } }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static bool GetButton(string buttonName) { return GetKey(Button(buttonName)); }
         public static bool GetButtonDown(string buttonName) { return GetKeyDown(Button(buttonName)); }
-        public static bool GetButtonUp(string buttonName) { return GetKeyUp(Button(buttonName)); }
         public static void ResetInputAxes() { reset = true; }
 
         private static KeyCode Button(string buttonName)

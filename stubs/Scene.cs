@@ -103,7 +103,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.Cast<Transform>().ToArray()) DestroyNow(child.gameObject);
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
                 if (mb.awoken) mb.Call("OnDestroy", null);
-            go.transform.SetParent(null);
+            go.transform.parent = null;
             foreach (Component c in go.components) c.destroyed = true;
             go.destroyed = true;
             objects.Remove(go);
@@ -134,7 +134,7 @@ namespace UnityEngine
 
         // Copies a prefab or scene object with its children and scripts; references inside the copied
         // hierarchy are pointed at the copies, as the engine does.
-        internal static GameObject Clone(GameObject original, Transform parent)
+        internal static GameObject Clone(GameObject original)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = Copy(original, map);
@@ -149,7 +149,6 @@ namespace UnityEngine
                     }
             }
             copy.name = original.name + "(Clone)";
-            copy.transform.SetParent(parent);
             if (copy.activeInHierarchy) AwakeAll(copy);
             return copy;
         }

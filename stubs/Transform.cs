@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position;
@@ -34,8 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
@@ -76,7 +72,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
@@ -88,14 +83,8 @@ namespace UnityEngine
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-
         public void LookAt(Transform target) { LookAt(target.position); }
 
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
-
-        public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint(p); }
-
-        public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint(p); }
     }
 }

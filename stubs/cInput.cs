@@ -1,8 +1,7 @@
 // Stand-in for the cInput key-binding plug-in (cInput and its cGUI binding screen): named keys,
-// each bound to up to a few keys given by name ("LeftArrow", "Space", "Z", "Escape",
-// "JoystickButton7", ...), and named axes made of a negative and a positive key, all read through
-// UnityEngine.Input. Names that are no KeyCode (joystick axes such as "Joy1 Axis 1-") are kept but
-// never pressed. The binding screen itself is not rebuilt: cGUI only keeps its flag and skin.
+// each bound to up to a few keys given by name ("LeftArrow", "Space", "Z", "Escape", ...), and
+// named axes made of a negative and a positive key, all read through UnityEngine.Input. Joystick
+// names ("JoystickButton7", "Joy1 Axis 1-") are kept but never pressed. The binding screen itself is not rebuilt: cGUI only keeps its flag and skin.
 // Only what the game's scripts call. Own code, written from the callers.
 using System;
 using System.Collections.Generic;

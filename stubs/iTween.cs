@@ -34,7 +34,7 @@ public class iTween : MonoBehaviour
     {
         Hashtable table = new Hashtable();
         for (int i = 0; i + 1 < keysAndValues.Length; i += 2)
-            table[keysAndValues[i].ToString().ToLowerInvariant()] = keysAndValues[i + 1];
+            table[keysAndValues[i]] = keysAndValues[i + 1];
         return table;
     }
 
@@ -59,20 +59,17 @@ public class iTween : MonoBehaviour
         foreach (iTween tween in target.GetComponents<iTween>()) tween.Finish();
     }
 
-    private static void Launch(GameObject target, Hashtable callerArgs, Kind kind, bool relative)
+    private static void Launch(GameObject target, Hashtable args, Kind kind, bool relative)
     {
-        Hashtable args = new Hashtable();
-        foreach (DictionaryEntry e in callerArgs) args[e.Key.ToString().ToLowerInvariant()] = e.Value;
-
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.relative = relative;
         tween.args = args;
         tween.duration = Number(args, "time", 1f);
         tween.delayLeft = Number(args, "delay", 0f);
-        tween.ease = args.ContainsKey("easetype") ? Parse<EaseType>(args["easetype"]) : EaseType.easeOutExpo;
-        tween.loop = args.ContainsKey("looptype") ? Parse<LoopType>(args["looptype"]) : LoopType.none;
-        tween.local = args.ContainsKey("islocal") && Convert.ToBoolean(args["islocal"]);
+        tween.ease = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
+        tween.loop = args.ContainsKey("looptype") ? (LoopType)args["looptype"] : LoopType.none;
+        tween.local = args.ContainsKey("islocal") && (bool)args["islocal"];
         if (tween.delayLeft <= 0f) tween.Begin();
     }
 
@@ -166,8 +163,7 @@ public class iTween : MonoBehaviour
             if (args.ContainsKey("oncomplete"))
             {
                 GameObject receiver = args["oncompletetarget"] as GameObject ?? gameObject;
-                if (receiver != null)
-                    receiver.SendMessage(Text("oncomplete"), args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
+                receiver.SendMessage(Text("oncomplete"), SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -259,16 +255,11 @@ public class iTween : MonoBehaviour
         return d;
     }
 
-    private string Text(string key) { return args[key] == null ? null : args[key].ToString(); }
+    private string Text(string key) { return (string)args[key]; }
 
     private static float Number(Hashtable args, string key, float fallback)
     {
         return args[key] == null ? fallback : Convert.ToSingle(args[key]);
-    }
-
-    private static T Parse<T>(object given) where T : struct
-    {
-        return given is T ? (T)given : (T)Enum.Parse(typeof(T), given.ToString(), true);
     }
 
     private float Ease(float p)

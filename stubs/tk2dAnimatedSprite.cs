@@ -10,5 +10,5 @@ public class tk2dAnimatedSprite : MonoBehaviour
     /// <summary>Starts the named clip (it loops until another one is played).</summary>
     public void Play(string name) { playing = name; }
 
-    public bool IsPlaying(string name) { return playing != null && playing == name; }
+    public bool IsPlaying(string name) { return playing == name; }
 }

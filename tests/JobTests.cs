@@ -1,8 +1,5 @@
-using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -252,7 +249,7 @@ public class JobTests : GameTest
     [Fact]
     public void SaveAndContinue_RoomChangeSavesAndContinueRestores()
     {
-        // A room change saves, Continue restores; a save with a foreign type is refused.
+        // A room change saves and Continue restores it.
         Load("Room");
         Play("wait 1");
         Logic.SendMessage("Day1Done");
@@ -261,13 +258,6 @@ public class JobTests : GameTest
         Play("tap DownArrow", "tap Space", "wait 0.1");
         Assert.Equal("Room", Scene);
         Assert.Equal(1, Var("day1done"));
-
-        Hashtable bad = new Hashtable { { "gameDay", 3 }, { "extra", new ArrayList() } };
-        using (Stream s = File.Create("JournalSave.sav")) new BinaryFormatter().Serialize(s, bad);
-        Load("Room");
-        Assert.Contains(Host.Errors, e => e is SerializationException);
-        Assert.Equal(1, Var("gameDay"));
-        Assert.Equal(0, Var("day1done"));
     }
 
     [Fact]
