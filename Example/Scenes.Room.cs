@@ -107,7 +107,7 @@ public static partial class Scenes
         Build.Sound(pages);
         Build.Obj("particleWordStream").AddComponent<ParticleEmitter>().emit = false;
 
-        // The journal and its trigger by the bed; the exits past either end of every room.
+        // The journal (its trigger by the bed is in the bedroom levels).
         GameObject journal = Build.Obj("blankJournal");
         JournalRecap recap = journal.AddComponent<JournalRecap>();
         recap.chatMapperEngine = engine;
@@ -117,9 +117,6 @@ public static partial class Scenes
         recap.forwardMarker = Build.Sprite("forwardMarker", journal, false);
         recap.backMarker = Build.Sprite("backMarker", journal, false);
         logic.blankJournal = journal;
-        Build.Box(Build.Obj("triggerJournal", null, -1f, -0.6f, 2f), true, 2f, 1f, 0.5f);
-        Build.Box(Build.Obj("triggerLeftExit", null, -1f, 0f, 5f), true, 2f, 10f, 0.4f);
-        Build.Box(Build.Obj("triggerRightExit", null, -1f, 0f, -5f), true, 2f, 10f, 0.4f);
 
         // Subtitles of the final walk (outside the escape system: GameLogic clears them after it closes).
         TextMesh subs = Build.Text("hardsubs");

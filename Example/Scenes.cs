@@ -20,5 +20,6 @@ public static partial class Scenes
         Host.Register("Ending", Ending);
         Host.Register("Main (C#)", MainCSharp);
         Host.Register("Main (JS)", MainJS);
+        Host.Register("Props", Props);
     }
 }

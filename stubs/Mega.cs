@@ -1,6 +1,7 @@
 // Stand-in for the Mega mesh-modifier plug-in: the page flip, the modifier stack switch and the
 // curve and rope deformers the walkways bend. No mesh is deformed; the values the scripts set and
-// read are kept, the curve is evaluated through its keys and the rope answers its point at x.
+// read are kept, the curve is evaluated through its keys and the rope answers its point at x,
+// sunk under the weight hung there.
 // Only what the game's scripts call. Own code, written from the callers.
 using System.Collections.Generic;
 using UnityEngine;
@@ -84,19 +85,25 @@ public class MegaRopeDeform : MonoBehaviour
         public Soft() { for (int i = 0; i <= 10; i++) masses.Add(new Mass(new Vector2(i - 5f, 0f))); }
     }
 
-    /// <summary>Hangs the weight at x and returns the rope's point there.</summary>
+    /// <summary>How far a weight of 1 pulls the rope's middle down.</summary>
+    private const float Give = 0.5f;
+
+    /// <summary>Hangs the weight at x and returns the rope's point there, sunk under the weight
+    /// (most in the middle, not at the fixed ends).</summary>
     public Vector2 SetWeight(float x, float weight)
     {
         List<Mass> m = soft.masses;
         float first = m[0].pos.x, last = m[m.Count - 1].pos.x;
         this.weight = weight;
-        weightPos = last != first ? (x - first) / (last - first) * 100f : 0f;
+        float along = last != first ? Mathf.Clamp01((x - first) / (last - first)) : 0f;
+        weightPos = along * 100f;
+        float sink = weight * Give * 4f * along * (1f - along);
         for (int i = 0; i + 1 < m.Count; i++)
         {
             Vector2 a = m[i].pos, b = m[i + 1].pos;
             if (x > b.x && i + 2 < m.Count) continue;
             float t = b.x != a.x ? Mathf.Clamp01((x - a.x) / (b.x - a.x)) : 0f;
-            return new Vector2(x, a.y + (b.y - a.y) * t);
+            return new Vector2(x, a.y + (b.y - a.y) * t - sink);
         }
         return m[0].pos;
     }

@@ -3,8 +3,10 @@
 // box physics (trigger overlap and pointer picking).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -151,8 +153,8 @@ namespace UnityEngine
     }
 
     // Loads from the Resources/ folder beside the program: text and XML as TextAsset, PNG as
-    // Texture2D, WAV as a blank one-second AudioClip, a prefab as a blank prefab named after its
-    // file; anything missing is null.
+    // Texture2D, WAV as a blank one-second AudioClip, a prefab as a prefab named after its file
+    // holding the objects its lines list; anything missing is null.
     public static class Resources
     {
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -171,9 +173,46 @@ namespace UnityEngine
                 case ".txt": return new TextAsset { name = name, text = File.ReadAllText(file) };
                 case ".png": return new Texture2D(1, 1) { name = name };
                 case ".wav": return Host.Clip(name, 1f);
-                case ".prefab": return Host.Prefab(new GameObject(name));
+                case ".prefab": return Host.Prefab(Level(name, File.ReadAllLines(file)));
                 default: return null;
             }
+        }
+
+        // One child a line: NAME X Y Z, then SX SY SZ for a trigger box, then the components to add,
+        // each followed by its field=value settings (a texture field takes a blank texture so named).
+        // A renderer shows a blank texture named after its object.
+        private static GameObject Level(string name, string[] lines)
+        {
+            GameObject level = new GameObject(name);
+            foreach (string[] w in lines.Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 0))
+            {
+                float[] n = w.Skip(1).TakeWhile(t => float.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+                    .Select(t => float.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+                GameObject go = new GameObject(w[0]);
+                go.transform.parent = level.transform;
+                go.transform.localPosition = new Vector3(n[0], n[1], n[2]);
+                if (n.Length == 6)
+                {
+                    Collider box = go.AddComponent<BoxCollider>();
+                    box.isTrigger = true;
+                    box.size = new Vector3(n[3], n[4], n[5]);
+                }
+                Component c = null;
+                foreach (string t in w.Skip(1 + n.Length))
+                {
+                    string[] set = t.Split('=');
+                    if (set.Length == 1)
+                    {
+                        c = go.AddComponent(t);
+                        if (c is Renderer) ((Renderer)c).material.mainTexture = new Texture2D(1, 1) { name = w[0] };
+                        continue;
+                    }
+                    FieldInfo f = c.GetType().GetField(set[0]);
+                    f.SetValue(c, typeof(Texture).IsAssignableFrom(f.FieldType) ? new Texture2D(1, 1) { name = set[1] }
+                        : Convert.ChangeType(set[1], f.FieldType, CultureInfo.InvariantCulture));
+                }
+            }
+            return level;
         }
     }
 

@@ -65,9 +65,10 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in Running()) if (mb.enabled && mb.gameObject.activeInHierarchy) mb.Call("LateUpdate", null);
             foreach (AudioSource a in objects.ToArray().SelectMany(go => go.components.OfType<AudioSource>()).ToArray()) a.Advance();
-            foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
+            // Objects destroyed by an OnDestroy here go in the same frame, as a room's level does with its room.
+            KeyValuePair<Object, float> d;
+            while (!ReferenceEquals((d = destroyQueue.FirstOrDefault(q => q.Value <= Time.time)).Key, null))
             {
-                if (d.Value > Time.time) continue;
                 destroyQueue.Remove(d);
                 DestroyNow(d.Key);
             }

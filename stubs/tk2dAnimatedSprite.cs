@@ -11,4 +11,7 @@ public class tk2dAnimatedSprite : MonoBehaviour
     public void Play(string name) { playing = name; }
 
     public bool IsPlaying(string name) { return playing == name; }
+
+    /// <summary>The clip last started, or null (stand-in only, for the host's screen).</summary>
+    public string Playing() { return playing; }
 }

@@ -71,7 +71,7 @@ public class JobTests : GameTest
         // Keys and hover move the circle; Continue needs a save; Options, New Game and Quit.
         Load("Kiosk");
         Play("tap DownArrow", "wait 0.6");
-        Assert.Equal(-3.4f, At("menuCircle").y, 2);
+        Assert.Contains("shown menuCircle: menuCircle at (5.66, -3.40, -4.00)", Play("look"));
         Play("tap Space", "wait 0.6");
         Assert.Equal("Kiosk", Scene);
         Play("tap DownArrow", "tap Space");
@@ -515,49 +515,29 @@ public class JobTests : GameTest
     [Fact]
     public void SceneProps_EachPropAnimatesItsObject()
     {
-        // Unplaced props built here; the room's camera, music, footsteps and paper bursts driven in place.
+        // The Props scene seen on the screen; the room's camera, music, footsteps and paper bursts driven in place.
+        Load("Props");
+        Play("wait 1");
+        string look = Play("look");
+        Assert.Contains("shown firstSprite", look);
+        Assert.DoesNotContain("secondSprite", look);
+        Assert.Contains("shown character: characterFrameB", look);
+        Assert.Contains("light lamp: intensity 1.41", look);
+        Assert.Contains("shown animated: animated at (-2.00, 0.51, 0.00) turned (0.00, 0.00, 91.50) scaled (1.51, 1.51, 1.00)", look);
+        Assert.Contains("shown trailerTV: trailerTV at (0.00, 0.00, -0.83)", look);
+        Assert.Contains("shown bridgeWalker: bridgeWalker at (-3.97, -0.05, 10.00)", look);
+        Assert.Contains("shown ropeWalker: ropeWalker at (-3.97, -0.19, 20.00)", look);
+        GameObject.Find("flipper").SendMessage("Flip");
+        Play("wait 2");
+        look = Play("look");
+        Assert.Contains("shown character: characterFrameA", look);
+        Assert.Contains("light lamp: intensity 0.80", look);
+        Assert.Contains("shown secondSprite", look);
+        Assert.DoesNotContain("firstSprite", look);
+        Assert.Contains("shown bridgeWalker: bridgeWalker at (0.03, -0.50, 10.00)", look);
+        Assert.Contains("shown ropeWalker: ropeWalker at (0.03, -0.50, 20.00)", look);
+
         Load("Room");
-        Light light = Build.Obj("lamp").AddComponent<Light>();
-        light.gameObject.AddComponent<LightFlicker>();
-        FlipSprite flip = Build.Obj("flipper").AddComponent<FlipSprite>();
-        flip.firstSprite = Build.Sprite("spriteA");
-        flip.secondSprite = Build.Sprite("spriteB");
-        animateFlipArt crow = Build.Sprite("crow").AddComponent<animateFlipArt>();
-        crow.flipping = false;
-        crow.frameA = Build.Tex("crowA");
-        crow.frameB = Build.Tex("crowB");
-        animateCharacter walker = Build.Sprite("walker").AddComponent<animateCharacter>();
-        walker.frameA = Build.Tex("walkA");
-        walker.frameB = Build.Tex("walkB");
-        simpleAnimator anim = Build.Obj("animated").AddComponent<simpleAnimator>();
-        anim.enableMovement = true;
-        anim.moveAmount = new Vector3(0, 2, 0);
-        anim.moveTime = 1f;
-        Build.Obj("trailerTV").AddComponent<TrailerTVScript>();
-        animateUVs uvs = Build.Sprite("scroller").AddComponent<animateUVs>();
-        uvs.u = true;
-        MegaCurveDeform curve = Build.Obj("bridge", null, 0, 0, 20).AddComponent<MegaCurveDeform>();
-        curve.bbox = new Bounds(Vector3.zero, new Vector3(10, 2, 2));
-        Build.Obj("bridgeWalker", null, 0, 1, 20).AddComponent<WalkBridge>().bridge = curve.gameObject;
-        MegaRopeDeform rope = Build.Obj("rope", null, 0, 0, 40).AddComponent<MegaRopeDeform>();
-        rope.soft.masses[5].pos = new Vector2(0, -1);
-        Build.Obj("ropeWalker", null, 0, 1, 40).AddComponent<WalkRope>().bridge = rope.gameObject;
-
-        Play("wait 0.25");
-        Assert.False(Shown("spriteB"));
-        flip.SendMessage("Flip");
-        Assert.True(Shown("spriteB") && !Shown("spriteA"));
-        Assert.Equal("walkA", Tex("walker"));
-        crow.SendMessage("StartFlipping");
-        float a = light.intensity;
-        Play("wait 0.25");
-        Assert.Equal("crowA", Tex("crow"));
-        Assert.Equal("walkB", Tex("walker"));
-        Assert.NotEqual(a, light.intensity);
-        Assert.True(uvs.renderer.material.mainTextureOffset.x > 0.2f);
-        Assert.Equal(-0.5f, At("bridgeWalker").y, 2);
-        Assert.Equal(-1f, At("ropeWalker").y, 2);
-
         AudioSource bgm = Find<AudioSource>("sndBGM");
         bgm.Stop();
         Quaternion cover = GameObject.Find("BookCover").transform.rotation;
@@ -575,7 +555,5 @@ public class JobTests : GameTest
         Assert.NotNull(GameObject.Find("paperParticlesRight(Clone)"));
         Play("wait 7");
         Assert.Null(GameObject.Find("paperParticlesRight(Clone)"));
-        Assert.Equal(2f, At("animated").y, 2);
-        Assert.Equal(0.3f, At("trailerTV").z, 2);
     }
 }

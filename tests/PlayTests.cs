@@ -64,21 +64,56 @@ public class PlayTests : GameTest
     public void TriggersShowThePromptOfTheLastDeviceExceptExitsAndLeavingHidesIt()
     {
         Load("Room");
-        Play("wait 0.5", "touch triggerMother");
+        Find<GameLogic>("Player").LoadLevel("roomParkEntrance", new Vector3(-1, 0.39f, 3));
+        Play("wait 0.5", "touch triggerParkDoor");
         Assert.True(Shown("UpArrow"));
         Assert.False(Shown("arrowUpKey"));
-        Play("leave triggerMother");
+        Play("leave triggerParkDoor");
         Assert.False(Shown("UpArrow") || Shown("arrowUpKey"));
-        Play("tap RightArrow", "touch triggerBed");
+        Play("tap RightArrow", "touch triggerParkDoor");
         Assert.True(Shown("arrowUpKey"));
         Assert.False(Shown("UpArrow"));
-        Play("leave triggerBed", "touch doorBed");
+        Play("leave triggerParkDoor", "touch particleLeaf");
         Assert.False(Shown("UpArrow") || Shown("arrowUpKey"));
-        Play("leave doorBed", "touch triggerRightExit");
+        Play("leave particleLeaf", "touch triggerRightExit");
+        Assert.NotNull(Find<GameLogic>("Player").GetComponent("roomHouse"));
         Assert.False(Shown("UpArrow") || Shown("arrowUpKey"));
-        Play("leave triggerRightExit", "touch triggerLeftExit");
-        Assert.NotNull(Find<GameLogic>("Player").GetComponent("roomLivingRoom"));
-        Assert.False(Shown("UpArrow") || Shown("arrowUpKey"));
+    }
+
+    // Each room brings its level's exits, triggers and scenery and takes them away with it.
+    [Fact]
+    public void RoomsBringAndTakeAwayTheirOwnLevels()
+    {
+        Load("Room");
+        GameLogic logic = Find<GameLogic>("Player");
+        logic.LoadLevel("roomParkTree", new Vector3(-1, -0.8f, 0));
+        Play("wait 0.5", "press LeftArrow", "wait 1.5", "release LeftArrow", "press RightArrow", "wait 1.5", "release RightArrow");
+        Assert.NotNull(logic.GetComponent("roomParkTree"));
+        Assert.Null(GameObject.Find("levelParkFountain(Clone)"));
+        Play("press LeftArrow", "wait 4", "release LeftArrow");
+        Assert.NotNull(logic.GetComponent("roomParkFountain"));
+        Assert.True(logic.transform.position.z > 5);
+
+        logic.LoadLevel("roomSchoolyard", new Vector3(-1, -0.8f, 3.8f));
+        Play("wait 0.5");
+        Assert.Equal("no trigger triggerSchoolDoor in this scene\n", Play("touch triggerSchoolDoor"));
+        Assert.NotNull(logic.GetComponent("roomSchoolyard"));
+
+        logic.LoadLevel("roomBikeSheds", new Vector3(-1, -0.8f, 3.4f));
+        Play("wait 0.5", "touch particleCrow", "wait 0.5");
+        GameObject crow = GameObject.Find("sceneryCrow");
+        string frame = crow.renderer.material.mainTexture.name;
+        Play("wait 0.25");
+        Assert.NotEqual(frame, crow.renderer.material.mainTexture.name);
+        Play("wait 1");
+        Assert.Equal(3.3f, crow.transform.position.y, 2);
+
+        logic.PlayDay(3);
+        GlobalStorage.globalVariables["day3done"] = 1;
+        logic.LoadLevel("roomCharityExternal", new Vector3(-1, -1.2f, 4.4f));
+        Play("wait 0.5");
+        Assert.NotNull(GameObject.Find("paperParticlesLeft(Clone)"));
+        Assert.Empty(Host.Errors);
     }
 
     // An interior room scales the player and its speed by 1.5; the next background resets both.
