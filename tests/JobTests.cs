@@ -135,14 +135,18 @@ public class JobTests : GameTest
     [Fact]
     public void WalkingTheTown_WalksThroughRoomsRestartsAndUsesDoors()
     {
-        // Day 5: walk through the living room into the rainy house, restart it, respawn, use the door.
+        // Day 5: restart the first bedroom, walk through the living room into the rainy house, restart it,
+        // respawn, use the door.
         Load("Room");
         Logic.SendMessage("PlayDay", 5);
         Play("wait 1", "press LeftArrow", "wait 0.5");
         Assert.True(GameObject.Find("playerSprite").transform.localScale.x < 0);
         Assert.True(Find<tk2dAnimatedSprite>("playerSprite").IsPlaying("Walk"));
         Assert.True(Playing("sndFootsteps"));
-        Play("wait 1");
+        Play("release LeftArrow", "tap Z");
+        Assert.Equal(-0.6f, At("Player").y, 2);
+        Assert.Equal(0f, At("Player").z, 2);
+        Play("press LeftArrow", "wait 1.5");
         Assert.Equal("02-LivingRoom", Tex("levelPlane"));
         Assert.True(Find<MegaModifyObject>("PageFlip").enabled);
         Play("wait 2.5", "release LeftArrow", "wait 0.5");

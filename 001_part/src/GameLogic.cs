@@ -395,6 +395,7 @@ public class GameLogic : MonoBehaviour
                     break;
                 case 1:
                     //dialog-text
+                    footstepsPlaying = false;
                     GameObject.Find("sndFootsteps").audio.Stop();
                     if (!playerAnimation.IsPlaying("Idle"))
                         playerAnimation.Play("Idle");
@@ -731,8 +732,8 @@ public class GameLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike LoadLevel this does not touch GameState or control and keeps the old restart point,
-    /// so RestartRoom goes back to the last flipped room.
+    /// Unlike LoadLevel this does not touch GameState or control, and the room appears without a
+    /// page flip.
     /// </summary>
     public void LoadLevelNoFlip(string levelName, Vector3 startPosition)
     {
@@ -744,6 +745,7 @@ public class GameLogic : MonoBehaviour
         arrowUpKey.renderer.enabled = false;
         this.gameObject.AddComponent(levelName);
         currentLevel = levelName;
+        currentVector = startPosition;
 
         dialogEngine.SendMessage("SaveGame");
 

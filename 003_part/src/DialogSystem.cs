@@ -237,10 +237,8 @@ public class DialogSystem : MonoBehaviour {
 				ChoiceSetList = new ArrayList();
 				keyChoice = false;
 				
-				// ShowChoice runs once per link, resetting the selection to 1 and redrawing each
-				// time; the last call shows the full list. If any link is marked keyChoice, the
-				// whole menu uses the key boxes, though links before it were drawn in the plain
-				// menu first.
+				// ShowChoice runs once all links are listed, with the selection at 1. If any link
+				// is marked keyChoice, the whole menu uses the key boxes.
 				foreach(int validLinkID in chatMapperEngine.validLinks)
 				{
 					CMDialogEntry displayDialog = (CMDialogEntry)chatMapperEngine.conversationSet[chatMapperEngine.currentConversationID].dialogSet[validLinkID];
@@ -259,8 +257,8 @@ public class DialogSystem : MonoBehaviour {
 						// aligned with validLinks.
 						ChoiceSetList.Add("Text Missing");
 					}
-					ShowChoice();
 				}
+				ShowChoice();
 				break;
 		}
 	}
