@@ -96,7 +96,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class ParticleEmitter : Component
@@ -120,7 +119,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
         public float time;
         public bool isPlaying { get; private set; }

@@ -82,7 +82,7 @@ namespace UnityEngine
 
     public struct Resolution
     {
-        public int width, height, refreshRate;
+        public int width, height;
     }
 
     public static class Screen
@@ -97,7 +97,7 @@ namespace UnityEngine
             get
             {
                 return new[] { new[] { 800, 600 }, new[] { 1024, 768 }, new[] { 1280, 720 }, new[] { 1920, 1080 } }
-                    .Select(r => new Resolution { width = r[0], height = r[1], refreshRate = 60 }).ToArray();
+                    .Select(r => new Resolution { width = r[0], height = r[1] }).ToArray();
             }
         }
 
@@ -136,8 +136,6 @@ namespace UnityEngine
             prefs[key] = value.ToString();
             Write(prefs);
         }
-
-        public static bool HasKey(string key) { return Read().ContainsKey(key); }
 
         public static void DeleteKey(string key)
         {
@@ -244,8 +242,6 @@ namespace UnityEngine
             Collider c = Host.pointed;
             if (c == null || !c.enabled || !c.gameObject.activeInHierarchy || ((1 << c.gameObject.layer) & layerMask) == 0) return false;
             hitInfo.collider = c;
-            hitInfo.point = c.transform.position;
-            hitInfo.distance = Vector3.Distance(ray.origin, c.transform.position);
             return true;
         }
     }

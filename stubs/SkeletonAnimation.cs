@@ -1,5 +1,5 @@
 // Stand-in for the Spine runtime's SkeletonAnimation: nothing is drawn; its animation state only
-// remembers which named animation plays on each track and whether it loops.
+// remembers which named animation plays on each track.
 // Only what the game's scripts call. Own code, written from the callers.
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,13 +11,11 @@ public class SkeletonAnimation : MonoBehaviour
     public class Tracks
     {
         private readonly Dictionary<int, string> names = new Dictionary<int, string>();
-        private readonly Dictionary<int, bool> loops = new Dictionary<int, bool>();
 
         /// <summary>Plays the named animation on the track, replacing what played there.</summary>
         public void SetAnimation(int trackIndex, string animationName, bool loop)
         {
             names[trackIndex] = animationName;
-            loops[trackIndex] = loop;
         }
 
         /// <summary>The animation playing on the track, or null (stand-in only, for checks).</summary>

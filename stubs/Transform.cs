@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         private Transform parentTransform;
@@ -32,10 +30,7 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-
-        public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name); }
 
         public Matrix4x4 localToWorldMatrix
         {
@@ -74,14 +69,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Translate(Vector3 translation) { position += rotation * translation; }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 

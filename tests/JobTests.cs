@@ -61,7 +61,7 @@ public class JobTests : GameTest
         Load("PreSplash");
         Play("tap R");
         Assert.Equal("Intro", Scene);
-        Assert.False(PlayerPrefs.HasKey("JournalVolume"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("JournalVolume", -1));
         Assert.False(cInput.IsKeyDefined("Left"));
     }
 
