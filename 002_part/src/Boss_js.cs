@@ -24,7 +24,7 @@ public class Boss_js : MonoBehaviour {
 			transform.Translate(Vector3.forward*5*Time.deltaTime);
 		
 			//Fire bullets when NPC is onscreen and the fire delay has passed.
-			if(playerTransform && (renderedMesh.isVisible) && (((Time.time > bulletTimer + 1.5f))))
+			if(playerTransform && renderedMesh.isVisible && Time.time > bulletTimer + 1.5f)
 			{
 				//Bullet fired at player
 				GameObject bullet = Instantiate(bulletPrefab,transform.position,Quaternion.identity) as GameObject;

@@ -29,8 +29,8 @@ public class roomChurchExternal : MonoBehaviour
       new Vector3(0,0,0),Quaternion.identity);
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)4,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)2,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",4,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",2,SendMessageOptions.DontRequireReceiver);
 
     //Night Changes
     if (gameEngine.GetGlobalVariable("gameDay")==5)

@@ -28,8 +28,8 @@ public class roomChurchInternal : MonoBehaviour
       new Vector3(0,0,0),Quaternion.identity);
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)4,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)3,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",4,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",3,SendMessageOptions.DontRequireReceiver);
 
     //Dependent changes
     if(gameEngine.GetGlobalVariable("gameDay")==5)

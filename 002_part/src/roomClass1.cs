@@ -27,8 +27,8 @@ public class roomClass1 : MonoBehaviour
     gameEngine = (GameLogic) GetComponent("GameLogic");
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)1,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)4,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",1,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",4,SendMessageOptions.DontRequireReceiver);
 
   }
 

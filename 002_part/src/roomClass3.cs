@@ -30,8 +30,8 @@ public class roomClass3 : MonoBehaviour
     gameEngine = (GameLogic) GetComponent("GameLogic");
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)1,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)4,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",1,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",4,SendMessageOptions.DontRequireReceiver);
   }
 
   // Update is called once per frame

@@ -29,8 +29,8 @@ public class roomFinalBedroom : MonoBehaviour
     gameEngine.MagnifyPlayer(1.2f);
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)-1,SendMessageOptions.DontRequireReceiver);  //stop music
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)1,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",-1,SendMessageOptions.DontRequireReceiver);  //stop music
+    GameObject.Find("sndFootsteps").SendMessage("SetType",1,SendMessageOptions.DontRequireReceiver);
   }
 
   // Update is called once per frame

@@ -29,8 +29,8 @@ public class roomFlatBalcony : MonoBehaviour
     gameEngine.MagnifyPlayer(1.3f);
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)3,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)0,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",3,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",0,SendMessageOptions.DontRequireReceiver);
 
     //Night Changes
     if (gameEngine.GetGlobalVariable("gameDay")==5)

@@ -28,8 +28,8 @@ public class roomFlatExternal : MonoBehaviour
       new Vector3(0,0,0),Quaternion.identity);
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)3,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)0,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",3,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",0,SendMessageOptions.DontRequireReceiver);
 
     // From day 5 the paperclip and its collider are removed. Before day 5 triggerRightExit is
     // removed instead, so exactly one of the two remains.

@@ -30,8 +30,8 @@ public class roomFlatInternal : MonoBehaviour
 
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)3,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)1,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",3,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",1,SendMessageOptions.DontRequireReceiver);
 
     //Dependent changes
     if(gameEngine.GetGlobalVariable("gameDay")==5)

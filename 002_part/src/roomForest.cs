@@ -28,8 +28,8 @@ public class roomForest : MonoBehaviour
       new Vector3(0,0,0),Quaternion.identity);
 
     //Initialize Audio
-    GameObject.Find("sndBGM").SendMessage("PlayTrack",(int)4,SendMessageOptions.DontRequireReceiver);
-    GameObject.Find("sndFootsteps").SendMessage("SetType",(int)2,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndBGM").SendMessage("PlayTrack",4,SendMessageOptions.DontRequireReceiver);
+    GameObject.Find("sndFootsteps").SendMessage("SetType",2,SendMessageOptions.DontRequireReceiver);
 
     //Day-dependent changes
     if (gameEngine.GetGlobalVariable("day4done")==1&&gameEngine.GetGlobalVariable("gameDay")==4)

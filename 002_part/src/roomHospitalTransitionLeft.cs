@@ -22,9 +22,9 @@ public class roomHospitalTransitionLeft : MonoBehaviour
 	{
 		// GameLogic is looked up by name on this GameObject. If it is absent, every later call in
 		// Start fails.
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/35-HospitalTransitionLeft");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelHospitalTransitionLeft"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelHospitalTransitionLeft"), new Vector3(0, 0, 0), Quaternion.identity);
 		gameEngine.MagnifyPlayer(1f);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 5, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("sndFootsteps").SendMessage("SetType", 3, SendMessageOptions.DontRequireReceiver);
@@ -78,12 +78,12 @@ public class roomHospitalTransitionLeft : MonoBehaviour
 
 	public virtual void ExitRight()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalExternal", new Vector3(-1, (-1.1f), 4.3f));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalExternal", new Vector3(-1, -1.1f, 4.3f));
 	}
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomFlatExternal", new Vector3(-1, (-1.5f), (-4.4f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomFlatExternal", new Vector3(-1, -1.5f, -4.4f));
 	}
 
 	public virtual void OnDestroy()

@@ -19,9 +19,9 @@ public class roomHospitalTransitionRight : MonoBehaviour
 	{
 		// GameLogic must be on this GameObject, because Start depends on it for every step after
 		// this.
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/34-HospitalTransitionRight");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelHospitalTransitionRight"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelHospitalTransitionRight"), new Vector3(0, 0, 0), Quaternion.identity);
 		gameEngine.MagnifyPlayer(1f);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 5, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("sndFootsteps").SendMessage("SetType", 3, SendMessageOptions.DontRequireReceiver);
@@ -75,12 +75,12 @@ public class roomHospitalTransitionRight : MonoBehaviour
 
 	public virtual void ExitRight()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomPostExternal", new Vector3(-1, (-1.5f), (float)4));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomPostExternal", new Vector3(-1, -1.5f, 4));
 	}
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalExternal", new Vector3(-1, (-1.2f), (-4.4f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalExternal", new Vector3(-1, -1.2f, -4.4f));
 	}
 
 	public virtual void OnDestroy()

@@ -20,11 +20,11 @@ public class roomParkEntrance : MonoBehaviour
 
 	public virtual void Start()
 	{
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/06-ParkEntrance");
 		// The level prefab must be instantiated before the Find calls below, or sceneryLeaf is not
 		// in the scene yet.
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelParkEntrance"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelParkEntrance"), new Vector3(0, 0, 0), Quaternion.identity);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 0, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("sndFootsteps").SendMessage("SetType", 0, SendMessageOptions.DontRequireReceiver);
 		if (gameEngine.GetGlobalVariable("gameDay") == 5) gameEngine.RainOn();
@@ -42,7 +42,7 @@ public class roomParkEntrance : MonoBehaviour
 		string otherName = other.name;
 		if (otherName == "triggerParkDoor")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomParkTree", new Vector3(-1, (-0.8f), (-4f)));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomParkTree", new Vector3(-1, -0.8f, -4f));
 		}
 		else if (otherName == "particleLeaf")
 		{
@@ -69,7 +69,7 @@ public class roomParkEntrance : MonoBehaviour
 
 	public virtual void ExitRight()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHouse", new Vector3(-1, (-1.7f), 3.8f));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHouse", new Vector3(-1, -1.7f, 3.8f));
 	}
 
 	public virtual void ExitLeft()

@@ -16,9 +16,9 @@ public class roomParkFountain : MonoBehaviour
 
 	public virtual void Start()
 	{
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/08-ParkFountain");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelParkFountain"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelParkFountain"), new Vector3(0, 0, 0), Quaternion.identity);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 0, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("sndFootsteps").SendMessage("SetType", 0, SendMessageOptions.DontRequireReceiver);
 		// From day 3 the blocking collider and post-it are removed. Before day 3 the left exit
@@ -43,12 +43,12 @@ public class roomParkFountain : MonoBehaviour
 
 	public virtual void ExitRight()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomParkTree", new Vector3(-1, (-0.8f), 3.8f));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomParkTree", new Vector3(-1, -0.8f, 3.8f));
 	}
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomCarPark", new Vector3(-1, (-0.8f), (-3.8f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomCarPark", new Vector3(-1, -0.8f, -3.8f));
 	}
 
 	public virtual void OnDestroy()

@@ -16,9 +16,9 @@ public class roomParkTree : MonoBehaviour
 
 	public virtual void Start()
 	{
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/07-ParkTree");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelParkTree"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelParkTree"), new Vector3(0, 0, 0), Quaternion.identity);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 0, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("sndFootsteps").SendMessage("SetType", 0, SendMessageOptions.DontRequireReceiver);
 		// On day 5 the keeper and his trigger are both removed, so the dialog chain below has no
@@ -58,12 +58,12 @@ public class roomParkTree : MonoBehaviour
 	{
 		// The spawn height here is positive, unlike the other rooms, so it must match the
 		// entrance's floor.
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomParkEntrance", new Vector3(-1, (float)0.39f, (float)3));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomParkEntrance", new Vector3(-1, 0.39f, 3));
 	}
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomParkFountain", new Vector3(-1, (-0.8f), (-4.4f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomParkFountain", new Vector3(-1, -0.8f, -4.4f));
 	}
 
 	public virtual void OnDestroy()

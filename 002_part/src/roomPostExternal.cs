@@ -16,9 +16,9 @@ public class roomPostExternal : MonoBehaviour
 
 	public virtual void Start()
 	{
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/19-PostOfficeExternal");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelPostExternal"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelPostExternal"), new Vector3(0, 0, 0), Quaternion.identity);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 2, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("sndFootsteps").SendMessage("SetType", 0, SendMessageOptions.DontRequireReceiver);
 		if (gameEngine.GetGlobalVariable("gameDay") == 5) gameEngine.RainOn();
@@ -67,11 +67,11 @@ public class roomPostExternal : MonoBehaviour
 		string otherName = other.name;
 		if (otherName == "triggerPost")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomPostInternal", new Vector3(-1, (-1f), (float)4));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomPostInternal", new Vector3(-1, -1f, 4));
 		}
 		else if (otherName == "triggerAlley")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomShortcut", new Vector3(-1, (-0.5f), (-4f)));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomShortcut", new Vector3(-1, -0.5f, -4f));
 		}
 		else if (otherName == "triggerTrevor")
 		{
@@ -94,12 +94,12 @@ public class roomPostExternal : MonoBehaviour
 
 	public virtual void ExitRight()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomTownCentre", new Vector3(-1, (-1f), (float)4));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomTownCentre", new Vector3(-1, -1f, 4));
 	}
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalTransitionRight", new Vector3(-1, (-1.2f), (-4.4f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalTransitionRight", new Vector3(-1, -1.2f, -4.4f));
 	}
 
 	public virtual void OnDestroy()

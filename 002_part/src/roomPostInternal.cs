@@ -16,9 +16,9 @@ public class roomPostInternal : MonoBehaviour
 
 	public virtual void Start()
 	{
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/18-PostOfficeInternal");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelPostInternal"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelPostInternal"), new Vector3(0, 0, 0), Quaternion.identity);
 		// Interior rooms scale the player to 1.5. The transition rooms use 1.
 		gameEngine.MagnifyPlayer(1.5f);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 2, SendMessageOptions.DontRequireReceiver);
@@ -102,7 +102,7 @@ public class roomPostInternal : MonoBehaviour
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomPostExternal", new Vector3(-1, (-1.2f), (-4.4f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomPostExternal", new Vector3(-1, -1.2f, -4.4f));
 	}
 
 	public virtual void OnDestroy()

@@ -16,9 +16,9 @@ public class roomReception : MonoBehaviour
 
 	public virtual void Start()
 	{
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		gameEngine.ChangeBackground("Backgrounds/30-Reception");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelReception"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelReception"), new Vector3(0, 0, 0), Quaternion.identity);
 		// Scales the player to 1.5 for this interior view.
 		gameEngine.MagnifyPlayer(1.5f);
 		GameObject.Find("sndBGM").SendMessage("PlayTrack", 5, SendMessageOptions.DontRequireReceiver);
@@ -48,13 +48,13 @@ public class roomReception : MonoBehaviour
 
 	public virtual void ExitRight()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomWard", new Vector3(-1, (-0.5f), (float)4));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomWard", new Vector3(-1, -0.5f, 4));
 	}
 
 	public virtual void ExitLeft()
 	{
 		// Spawns at z 0, not near an edge, unlike the other exits into the hospital exterior.
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalExternal", new Vector3(-1, (-1.2f), (float)0));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomHospitalExternal", new Vector3(-1, -1.2f, 0));
 	}
 
 	public virtual void OnDestroy()

@@ -29,10 +29,10 @@ public class roomSchoolCorridor : MonoBehaviour
 		// The background is set by message before gameEngine is assigned, so this call does not
 		// depend on that field.
 		SendMessage("ChangeBackground", "Backgrounds/12-SchoolCorridor");
-		levelObject = (GameObject)(Instantiate(Resources.Load("Levels/levelSchoolCorridor"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)Instantiate(Resources.Load("Levels/levelSchoolCorridor"), new Vector3(0, 0, 0), Quaternion.identity);
 		// This must be assigned before the yield, because OnTriggerStay and the exits may run
 		// during the wait.
-		gameEngine = ((GameLogic)(GetComponent("GameLogic")));
+		gameEngine = (GameLogic)GetComponent("GameLogic");
 		// Class 3 is only accessible when SecretEndingChain equals 3. Any other value removes its
 		// trigger.
 		if (!(UnityBuiltins.parseInt(System.Convert.ToString(GlobalStorage.dialogVariables["SecretEndingChain"])) == 3))
@@ -58,7 +58,7 @@ public class roomSchoolCorridor : MonoBehaviour
 
 	public virtual void ExitLeft()
 	{
-		if (!(deadZone > 0)) gameEngine.LoadLevel("roomSchoolFoyer", new Vector3(-1, (-1.9f), (-2.7f)));
+		if (!(deadZone > 0)) gameEngine.LoadLevel("roomSchoolFoyer", new Vector3(-1, -1.9f, -2.7f));
 	}
 
 	public virtual void ExitRight()
@@ -78,19 +78,19 @@ public class roomSchoolCorridor : MonoBehaviour
 		string otherName = other.name;
 		if (otherName == "triggerStaffRoom")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomStaffRoom", new Vector3(-1, (-1.8f), (float)4.3f));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomStaffRoom", new Vector3(-1, -1.8f, 4.3f));
 		}
 		else if (otherName == "triggerClass1")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass1", new Vector3(-1, (-2.1f), (float)4.3f));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass1", new Vector3(-1, -2.1f, 4.3f));
 		}
 		else if (otherName == "triggerClass2")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass2", new Vector3(-1, (-2.1f), (float)4.3f));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass2", new Vector3(-1, -2.1f, 4.3f));
 		}
 		else if (otherName == "triggerClass3")
 		{
-			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass3", new Vector3(-1, (-2.1f), (float)4.3f));
+			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass3", new Vector3(-1, -2.1f, 4.3f));
 		}
 	}
 

@@ -20,7 +20,7 @@ public class roomSchoolFoyer : MonoBehaviour {
 	// Virtual Methods
 	public virtual IEnumerator Start (){
 		SendMessage("ChangeBackground", "Backgrounds/09-SchoolFoyer");
-		levelObject = (GameObject)(GameObject.Instantiate(Resources.Load("Levels/levelSchoolFoyer"), new Vector3(0, 0, 0), Quaternion.identity));
+		levelObject = (GameObject)GameObject.Instantiate(Resources.Load("Levels/levelSchoolFoyer"), new Vector3(0, 0, 0), Quaternion.identity);
 		
 		// Set up game engine for this room
 		gameEngine = (GameLogic)GetComponent("GameLogic");

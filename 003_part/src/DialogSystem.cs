@@ -241,7 +241,7 @@ public class DialogSystem : MonoBehaviour {
 				// is marked keyChoice, the whole menu uses the key boxes.
 				foreach(int validLinkID in chatMapperEngine.validLinks)
 				{
-					CMDialogEntry displayDialog = (CMDialogEntry)chatMapperEngine.conversationSet[chatMapperEngine.currentConversationID].dialogSet[validLinkID];
+					CMDialogEntry displayDialog = chatMapperEngine.conversationSet[chatMapperEngine.currentConversationID].dialogSet[validLinkID];
 					
 					if(displayDialog.keyChoice == true)
 					{
@@ -327,7 +327,7 @@ public class DialogSystem : MonoBehaviour {
 	{
 		newDialogBox.renderer.enabled = true;
 		newDialogText.gameObject.renderer.enabled = true;
-		newDialogText.text = ResolveTextSize(displayText,(int)(60));
+		newDialogText.text = ResolveTextSize(displayText,60);
 	}
 	
 	/// <summary>
@@ -336,7 +336,7 @@ public class DialogSystem : MonoBehaviour {
 	/// </summary>
 	private string ResolveTextSize(string input, int lineLength)
 	{
-		string[] strArray = input.Split ((char)" "[0]);
+		string[] strArray = input.Split (" "[0]);
 		string returnString = string.Empty;
 		string line = string.Empty;
 		foreach (string word in strArray)

@@ -81,7 +81,7 @@ public class Epilogue : MonoBehaviour {
 
 	private void ShowText(string displayMessage)
 	{
-		displayText.text = ResolveTextSize(displayMessage,(int)(60));
+		displayText.text = ResolveTextSize(displayMessage,60);
 	}	
 	
 	/// <summary>
@@ -90,7 +90,7 @@ public class Epilogue : MonoBehaviour {
 	/// </summary>
 	private string ResolveTextSize(string input, int lineLength)
 	{
-		string[] strArray = input.Split ((char)" "[0]);
+		string[] strArray = input.Split (" "[0]);
 		string returnString = string.Empty;
 		string line = string.Empty;
 		foreach (string word in strArray)
