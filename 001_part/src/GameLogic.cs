@@ -776,9 +776,9 @@ public class GameLogic : MonoBehaviour
 
     }
 
-    private void MovePlayer(Vector3 newPositon)
+    private void MovePlayer(Vector3 newPosition)
     {
-        transform.position = newPositon;
+        transform.position = newPosition;
     }
 
     private void FlipPaper()

@@ -53,12 +53,12 @@ public class roomSchoolyard : MonoBehaviour {
             // playable-state (0) check keeps it from starting a dialogue on each step.
             if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 	    		// Trigger different dialogues based on day
-	    		int d = gameEngine.GetGlobalVariable("gameDay");
+	    		int day = gameEngine.GetGlobalVariable("gameDay");
 	    		// On any other day, pressing Interact here starts nothing.
-	    		if( d == 1 ) gameEngine.EnterDialog(12); // Introduction
-	    		else if( d == 2 ) gameEngine.EnterDialog(2); // Peper cutter alert
-	    		else if( d == 3 ) gameEngine.EnterDialog(4); // Paper events
-	    		else if( d == 4 ) gameEngine.EnterDialog(48); // Motivation
+	    		if( day == 1 ) gameEngine.EnterDialog(12); // Introduction
+	    		else if( day == 2 ) gameEngine.EnterDialog(2); // Paper cutter alert
+	    		else if( day == 3 ) gameEngine.EnterDialog(4); // Paper events
+	    		else if( day == 4 ) gameEngine.EnterDialog(48); // Motivation
             }
        	}
        	

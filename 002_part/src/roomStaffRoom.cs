@@ -60,10 +60,10 @@ public class roomStaffRoom : MonoBehaviour {
             // Days 1 and 5 have no dialogue branch, so Interact does nothing then.
             if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 	    		// Trigger different dialogues based on day
-	    		int d = gameEngine.GetGlobalVariable("gameDay");
-	    		if( d == 2 ) gameEngine.EnterDialog(16); // Chatter
-	    		else if( d == 3 ) gameEngine.EnterDialog(26); // Computer keyboard
-	    		else if( d == 4 ) gameEngine.EnterDialog(53); // Motivation
+	    		int day = gameEngine.GetGlobalVariable("gameDay");
+	    		if( day == 2 ) gameEngine.EnterDialog(16); // Chatter
+	    		else if( day == 3 ) gameEngine.EnterDialog(26); // Computer keyboard
+	    		else if( day == 4 ) gameEngine.EnterDialog(53); // Motivation
             }
        	}
     }

@@ -45,11 +45,11 @@ public class roomTownCentre : MonoBehaviour {
         if(other.name == "triggerHobo") {
             if(gameEngine.GameButton("Interact") && gameEngine.GameState == 0) {
 	    		// Trigger different dialogues based on day
-	    		int d = gameEngine.GetGlobalVariable("gameDay");
+	    		int day = gameEngine.GetGlobalVariable("gameDay");
 	    		// Days 1 and 2 have no branch. From day 5 on, Start has already destroyed this
 	    		// trigger.
-	    		if( d == 3 ) gameEngine.EnterDialog(6); // Hobo
-	    		else if( d == 4 ) gameEngine.EnterDialog(56); // Meetup
+	    		if( day == 3 ) gameEngine.EnterDialog(6); // Hobo
+	    		else if( day == 4 ) gameEngine.EnterDialog(56); // Meetup
             }
        	}
     }

@@ -29,20 +29,20 @@ public class Boss : MonoBehaviour {
 		// Fires only while some camera sees the boss, and at most once every 1.5 seconds.
 		if(playerTransform != null && renderedMesh.isVisible && Time.time > bulletTimer + 1.5f)
 		{
-			GameObject a = (GameObject)Instantiate(bulletPrefab, transform.position, Quaternion.identity);
-			a.transform.LookAt(playerTransform);
-			a.tag = "Enemy";
+			GameObject bullet = (GameObject)Instantiate(bulletPrefab, transform.position, Quaternion.identity);
+			bullet.transform.LookAt(playerTransform);
+			bullet.tag = "Enemy";
 			
-			a = (GameObject)Instantiate(bulletPrefab, transform.position, Quaternion.identity);
+			bullet = (GameObject)Instantiate(bulletPrefab, transform.position, Quaternion.identity);
 			// Side shots aim 10 units either side of the player along world x.
-			Vector3 randomTarget = new Vector3(playerTransform.position.x-10f, playerTransform.position.y, playerTransform.position.z);
-			a.transform.LookAt(randomTarget);
-			a.tag = "Enemy";
+			Vector3 sideTarget = new Vector3(playerTransform.position.x-10f, playerTransform.position.y, playerTransform.position.z);
+			bullet.transform.LookAt(sideTarget);
+			bullet.tag = "Enemy";
 			
-			a = (GameObject)Instantiate(bulletPrefab, transform.position, Quaternion.identity);
-			randomTarget = new Vector3(playerTransform.position.x+10f, playerTransform.position.y, playerTransform.position.z);
-			a.transform.LookAt(randomTarget);
-			a.tag = "Enemy";
+			bullet = (GameObject)Instantiate(bulletPrefab, transform.position, Quaternion.identity);
+			sideTarget = new Vector3(playerTransform.position.x+10f, playerTransform.position.y, playerTransform.position.z);
+			bullet.transform.LookAt(sideTarget);
+			bullet.tag = "Enemy";
 			
 			bulletTimer = Time.time;
 		}

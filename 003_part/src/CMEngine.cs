@@ -263,7 +263,7 @@ public class CMEngine : MonoBehaviour
     public int PullNextLine()
     {
 		// Achievements are checked on the line being left, before currentLineID moves on.
-		CheckAchievments(currentConversationID, currentLineID);
+		CheckAchievements(currentConversationID, currentLineID);
         currentLine = conversationSet[currentConversationID].dialogSet[currentLineID];
         
         validLinks.Clear();
@@ -346,7 +346,7 @@ public class CMEngine : MonoBehaviour
 	/// Specific conversation and line pairs unlock achievements. With DontRequireReceiver, a
 	/// missing SteamWorks object or handler is ignored.
 	/// </summary>
-	private void CheckAchievments(int currentConversationID, int currentLineID){
+	private void CheckAchievements(int currentConversationID, int currentLineID){
 			
 		
 		if(currentConversationID == 56 && currentLineID == 23){

@@ -9,16 +9,16 @@ public class LightFlicker : MonoBehaviour {
 
     void Start() {
         lightObject = GetComponent<Light>();
-        // iTween calls SetItensity by name each update, so renaming that method breaks the
+        // iTween calls SetIntensity by name each update, so renaming that method breaks the
         // flicker.
-        iTween.ValueTo(gameObject, iTween.Hash("from", 0.8f, "to", 1.6f, "time", 1.5f, "onupdate", "SetItensity", "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.easeInOutSine));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0.8f, "to", 1.6f, "time", 1.5f, "onupdate", "SetIntensity", "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.easeInOutSine));
     }
     
 	void Update () {
 	
 	}
 
-    void SetItensity(float newValue) {
+    void SetIntensity(float newValue) {
         lightObject.intensity = newValue;
     }
 }

@@ -69,10 +69,10 @@ public class WalkBridge : MonoBehaviour
         }
 
         mod.SetKey(0, 0.0f, 0.0f, Mathf.Tan(0), Mathf.Tan(Mathf.Atan2(point, alpha)));
-        float one = Mathf.Lerp(Mathf.Tan(0), Mathf.Tan(Mathf.Atan2(point, alpha)), smooth);
-        float two = Mathf.Lerp(Mathf.Tan(Mathf.PI), Mathf.Tan(Mathf.Atan2(point, alpha - 1)), smooth);
+        float inTangent = Mathf.Lerp(Mathf.Tan(0), Mathf.Tan(Mathf.Atan2(point, alpha)), smooth);
+        float outTangent = Mathf.Lerp(Mathf.Tan(Mathf.PI), Mathf.Tan(Mathf.Atan2(point, alpha - 1)), smooth);
         // The clamp keeps the middle key strictly between the end keys at 0 and 1.
-        mod.SetKey(1, Mathf.Clamp(alpha,0.001f,0.999f), point, one, two);
+        mod.SetKey(1, Mathf.Clamp(alpha,0.001f,0.999f), point, inTangent, outTangent);
         mod.SetKey(2, 1.0f, 0.0f, Mathf.Tan(Mathf.Atan2(-point, 1 - alpha)), Mathf.Tan(Mathf.PI));
         
     }
