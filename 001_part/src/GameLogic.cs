@@ -213,7 +213,6 @@ public class GameLogic : MonoBehaviour
         Vector3 oldLoc = Camera.main.transform.position;
         Vector3 oldRot = Camera.main.transform.eulerAngles;
 
-        Transform oldParent = Camera.main.transform;
         // Camera starts at a close pose and eases back to its scene pose over 4 s after 1.5 s; the
         // book cover opens when the rotation ends.
         Camera.main.transform.localPosition = new Vector3(-0.9594598f, 2.572229f, -0.8944013f);
@@ -542,8 +541,7 @@ public class GameLogic : MonoBehaviour
     /// </summary>
     public int GetGlobalVariable(string variableName)
     {
-        int returnVariable = (int)GlobalStorage.globalVariables[variableName];
-        return returnVariable;
+        return (int)GlobalStorage.globalVariables[variableName];
     }
 
     void ToggleKioskMode()
@@ -951,11 +949,11 @@ public class GameLogic : MonoBehaviour
             // corners.
             case 0:
                 //top right
-                GameObject newParticles = Instantiate(paperParticlePrefabs[0], new Vector3(-0.544863f, 1.382607f, -1.430618f), Quaternion.identity) as GameObject;
+                Instantiate(paperParticlePrefabs[0], new Vector3(-0.544863f, 1.382607f, -1.430618f), Quaternion.identity);
                 break;
             case 1:
                 //top left
-                newParticles = Instantiate(paperParticlePrefabs[1], new Vector3(-0.544863f, 1.382607f, 0.6298015f), Quaternion.identity) as GameObject;
+                Instantiate(paperParticlePrefabs[1], new Vector3(-0.544863f, 1.382607f, 0.6298015f), Quaternion.identity);
                 break;
 
         }

@@ -97,9 +97,6 @@ public class roomChurchExternal : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 
 

@@ -94,9 +94,6 @@ public class roomChurchInternal : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 
 

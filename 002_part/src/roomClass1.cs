@@ -74,7 +74,4 @@ public class roomClass1 : MonoBehaviour
   }
 
 
-
-  void Main () {
-  }
 }

@@ -90,7 +90,4 @@ public class roomClass2 : MonoBehaviour
     }
   }
 
-
-  void Main () {
-  }
 }

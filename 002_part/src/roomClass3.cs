@@ -80,7 +80,4 @@ public class roomClass3 : MonoBehaviour
       break;
     }
   }
-
-  void Main () {
-  }
 }

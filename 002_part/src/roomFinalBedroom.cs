@@ -92,7 +92,4 @@ public class roomFinalBedroom : MonoBehaviour
     }
   }
 
-
-  void Main () {
-  }
 }

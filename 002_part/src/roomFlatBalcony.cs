@@ -89,7 +89,4 @@ public class roomFlatBalcony : MonoBehaviour
     }
   }
 
-
-  void Main () {
-  }
 }

@@ -110,9 +110,6 @@ public class roomFlatExternal : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 
 }

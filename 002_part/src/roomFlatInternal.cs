@@ -94,7 +94,4 @@ public class roomFlatInternal : MonoBehaviour
     }
   }
 
-
-  void Main () {
-  }
 }

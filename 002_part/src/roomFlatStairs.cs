@@ -79,9 +79,6 @@ public class roomFlatStairs : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 
 }

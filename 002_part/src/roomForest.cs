@@ -99,9 +99,6 @@ public class roomForest : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 
 

@@ -113,9 +113,6 @@ public class roomGraveyard : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 
 }

@@ -107,8 +107,5 @@ public class roomHospitalExternal : MonoBehaviour
   }
 
 
-  void Main () {
-  }
-
 
 }

@@ -93,8 +93,4 @@ public class roomHospitalTransitionLeft : MonoBehaviour
 			gameEngine.DeleteObject(levelObject.name);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

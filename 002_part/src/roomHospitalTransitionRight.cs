@@ -90,8 +90,4 @@ public class roomHospitalTransitionRight : MonoBehaviour
 			gameEngine.DeleteObject(levelObject.name);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

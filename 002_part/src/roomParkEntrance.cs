@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
 using UnityScript.Lang;
 
 /// <summary>
@@ -85,9 +84,5 @@ public class roomParkEntrance : MonoBehaviour
 		{
 			gameEngine.DeleteObject(levelObject.name);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -58,8 +58,4 @@ public class roomParkFountain : MonoBehaviour
 			gameEngine.DeleteObject(levelObject.name);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

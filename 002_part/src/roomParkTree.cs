@@ -73,8 +73,4 @@ public class roomParkTree : MonoBehaviour
 			gameEngine.DeleteObject(levelObject.name);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

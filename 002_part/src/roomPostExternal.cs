@@ -109,8 +109,4 @@ public class roomPostExternal : MonoBehaviour
 			gameEngine.DeleteObject(levelObject.name);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
 using System.Collections.Generic;
 using UnityScript.Lang;
 
@@ -92,9 +91,5 @@ public class roomSchoolCorridor : MonoBehaviour
 		{
 			if (gameEngine.GameButton("Interact") && gameEngine.GameState == 0) gameEngine.LoadLevel("roomClass3", new Vector3(-1, -2.1f, 4.3f));
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -13,10 +13,6 @@ public class roomSchoolFoyer : MonoBehaviour {
 	private GameLogic gameEngine;
 	
 	
-	// Constructor
-	public roomSchoolFoyer(){
-	}
-	
 	// Virtual Methods
 	public virtual IEnumerator Start (){
 		SendMessage("ChangeBackground", "Backgrounds/09-SchoolFoyer");

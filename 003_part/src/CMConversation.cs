@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 
@@ -45,7 +44,6 @@ public class CMDialogEntry
 	public bool scramble;
 	public bool keyChoice;
 	public bool fade;
-	static Dictionary<string, int> w;
 	
 	public void ScanNode(XmlNode dialogNode) 
 	{

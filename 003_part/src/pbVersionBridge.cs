@@ -12,8 +12,7 @@ public class pbVersionBridge
 
 	public static bool IsPro()
 	{
-		bool isPro = false;
-		return isPro;
+		return false;
 	}
 
 	public static bool StaticBatchingEnabled(GameObject go)
