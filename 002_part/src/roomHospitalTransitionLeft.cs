@@ -9,14 +9,11 @@ using UnityScript.Lang;
 public class roomHospitalTransitionLeft : MonoBehaviour
 {
 	private GameObject levelObject;
-	private float deadZone;
-	private GameLogic gameEngine;
-
 	/// <summary>
 	/// Both exits do nothing until this counts down to zero, which is 0.1 s after the room loads.
 	/// </summary>
-	public roomHospitalTransitionLeft() => 
-		deadZone = 0.1f;
+	private float deadZone = 0.1f;
+	private GameLogic gameEngine;
 
 	public virtual void Start()
 	{

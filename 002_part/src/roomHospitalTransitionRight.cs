@@ -9,11 +9,8 @@ using UnityScript.Lang;
 public class roomHospitalTransitionRight : MonoBehaviour
 {
 	private GameObject levelObject;
-	private float deadZone;
+	private float deadZone = 0.1f;
 	private GameLogic gameEngine;
-
-	public roomHospitalTransitionRight() => 
-		deadZone = 0.1f;
 
 	public virtual void Start()
 	{

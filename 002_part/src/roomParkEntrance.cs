@@ -9,13 +9,10 @@ using UnityScript.Lang;
 public class roomParkEntrance : MonoBehaviour
 {
 	private GameObject levelObject;
-	private float deadZone;
+	private float deadZone = 0.1f;
 	private GameLogic gameEngine;
 	public GameObject leaf;
 	public bool leafFallen;
-
-	public roomParkEntrance() => 
-		deadZone = 0.1f;
 
 	public virtual void Start()
 	{

@@ -8,11 +8,8 @@ using UnityScript.Lang;
 public class roomParkFountain : MonoBehaviour
 {
 	private GameObject levelObject;
-	private float deadZone;
+	private float deadZone = 0.1f;
 	private GameLogic gameEngine;
-
-	public roomParkFountain() => 
-		deadZone = 0.1f;
 
 	public virtual void Start()
 	{

@@ -8,11 +8,8 @@ using UnityScript.Lang;
 public class roomReception : MonoBehaviour
 {
 	private GameObject levelObject;
-	private float deadZone;
+	private float deadZone = 0.1f;
 	private GameLogic gameEngine;
-
-	public roomReception() => 
-		deadZone = 0.1f;
 
 	public virtual void Start()
 	{

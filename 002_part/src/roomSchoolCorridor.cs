@@ -11,14 +11,11 @@ using UnityScript.Lang;
 public class roomSchoolCorridor : MonoBehaviour
 {
 	private GameObject levelObject;
-	private float deadZone;
-	private GameLogic gameEngine;
-
 	/// <summary>
 	/// Exits wait 0.5 s here, longer than the 0.1 s used in other rooms.
 	/// </summary>
-	public roomSchoolCorridor() => 
-		deadZone = 0.5f;
+	private float deadZone = 0.5f;
+	private GameLogic gameEngine;
 
 	/// <summary>
 	/// Start is a coroutine. Update and the triggers already run while it waits at the yield below.
